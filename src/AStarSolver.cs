@@ -58,8 +58,7 @@ namespace Algorithm
             };
 
             // The goal test is reference equality, so the supplier must hand back the same goal
-            // instance. If the open list empties first, bestNode becomes null and the next check
-            // throws.
+            // instance. If the open list empties first, there is no route and null is returned.
             while (bestNode.Node != goalObject)
             {
                 if (NodeSelected != null) NodeSelected(this, bestNode);
@@ -131,6 +130,7 @@ namespace Algorithm
 
                 //select a new best node 
                 bestNode = GetBest(unexplored);
+                if (bestNode == null) return null;
 
             }
             // Listeners also see the goal being selected, although it is never expanded.

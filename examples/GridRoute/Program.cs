@@ -86,7 +86,15 @@ namespace GridRoute
             int selected = 0;
             solver.NodeSelected += (sender, node) => selected++;
 
-            foreach (Square square in solver.Solve(start, goal))
+            List<Square> route = solver.Solve(start, goal);
+
+            if (route == null)
+            {
+                Console.Error.WriteLine("There is no route from S to G.");
+                return 1;
+            }
+
+            foreach (Square square in route)
                 Console.WriteLine(square.Row + "," + square.Col);
 
             Console.WriteLine("selected: " + selected);

@@ -82,6 +82,14 @@ namespace Algorithm.Tests
         }
 
         [Fact]
+        public void Solve_GoalUnreachable_ReturnsNull()
+        {
+            var graph = ReparentGraph();
+
+            Assert.Null(new AStarSolver<Node>(graph).Solve(graph["G"], graph["A"]));
+        }
+
+        [Fact]
         public void Solve_ExploredNodeIsNotOfferedAgain()
         {
             var graph = new Graph().Edge("A", "B", 1).Edge("B", "A", 1).Edge("B", "G", 1);
