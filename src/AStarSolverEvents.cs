@@ -10,7 +10,7 @@ namespace Algorithm
 
     public delegate void MovesEstimatedEventHandler<TNodeType>(object sender, List<AStarNode<TNodeType>> nodes);
 
-    public delegate void MovesFoundEventHandler<TNodeType>(object sender, List<TNodeType> node);
+    public delegate void MovesFoundEventHandler<TNodeType>(object sender, List<TNodeType> nodes);
 
     public delegate void NodeSelectedEventHandler<TNodeType>(object sender, AStarNode<TNodeType> node);
 }
